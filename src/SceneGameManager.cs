@@ -86,7 +86,7 @@ public class SceneGameManager : MonoBehaviour
         {
             // Score is added per frame, so it grows faster the higher it is. At 0.2, five frames
             // give one point; above 10000, 0.7 per frame.
-            if (Score > 0 && Score <= 100 && ResumeMenu.enabled == false)
+            if (Score >= 0 && Score <= 100 && ResumeMenu.enabled == false)
             {
                 ScoreincreasingRate = 0.1f;
             }

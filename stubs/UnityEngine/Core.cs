@@ -170,6 +170,8 @@ namespace UnityEngine
         internal static string activeScene;
         internal static string sceneToLoad;
 
+        public static IReadOnlyList<GameObject> Objects => objects;
+
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 
