@@ -31,13 +31,12 @@ public class CharacterScript : MonoBehaviour
     {
        
         Vector3 pos = transform.position;
-        // Keeps x within -40 to 0. Once outside, x is clamped and then moved 0.1 further right,
-        // since subtracting -0.1 adds it.
+        // Keeps x within -40 to 0. Once outside, x is clamped and then moved 0.1 back inside.
         float clampedX = Mathf.Clamp(pos.x, -40f, 0f);
         if (!Mathf.Approximately(clampedX, pos.x))
         {
             pos.x = clampedX;
-            transform.position = pos - new Vector3(-0.1f, 0f, 0f);
+            transform.position = pos - new Vector3(clampedX < 0f ? -0.1f : 0.1f, 0f, 0f);
         }
 
         // Every branch sets position.x to 0, so the stored start x is always reset.
@@ -75,9 +74,8 @@ public class CharacterScript : MonoBehaviour
            }
         }
         
-        // Plays every frame while the flag is set, so the sound restarts each frame until the
-        // object is destroyed.
-        if (m_animator.GetBool("IsDeath"))
+        // Starts the death sound once the flag is set, without restarting it while it plays.
+        if (m_animator.GetBool("IsDeath") && !m_Audio.isPlaying)
         {
             m_Audio.Play();
             Debug.Log("Veldarix");

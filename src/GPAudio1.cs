@@ -37,7 +37,7 @@ public class GPAudio1 : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        if (other.gameObject.Equals(player) && PlayerPrefs.GetString("music") == "True")
+        if (other.gameObject.Equals(player) && PlayerPrefs.GetString("music") == "True" && !audioSource.isPlaying)
         {
             audioSource.Play();
 

@@ -19,9 +19,11 @@ public class OpticalScript : MonoBehaviour
     void Update()
     {
         m_Player = GameObject.FindGameObjectWithTag("Player");
-        // If no object has the "Player" tag yet, m_Player is null and this call throws every
-        // frame.
-        m_Characteranimator = m_Player.GetComponent<Animator>();
+        // No object has the "Player" tag before the grace period ends or after the player dies.
+        if (m_Player != null)
+        {
+            m_Characteranimator = m_Player.GetComponent<Animator>();
+        }
     }
 
 

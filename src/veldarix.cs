@@ -16,9 +16,9 @@ public class veldarix : MonoBehaviour
     {
         if (Input.GetMouseButton(0))
         {
-            // The force scales with Time.time, so holding later in the scene pushes harder: at 10
-            // s it is 60 units up.
-            GetComponent<Rigidbody>().AddForce(new Vector3(0f, 3f, 0f) * Time.time * 2f);
+            // The force scales with the time since the scene loaded, so holding later in the scene
+            // pushes harder: at 10 s it is 60 units up.
+            GetComponent<Rigidbody>().AddForce(new Vector3(0f, 3f, 0f) * Time.timeSinceLevelLoad * 2f);
         }
     }
 }

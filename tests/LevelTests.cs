@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -128,11 +129,15 @@ public class LevelTests : SceneTest
         animator.SetBool("IsDeath", true);
         Host.RunFrame();
         Assert.True(audio.isPlaying);
+        Run(0.5f);
+        Assert.True(audio.time > 0.4f);
     }
 
     [Fact]
     public void ObstacleKillsTheTaggedPlayerOneSecondAfterTheHit()
     {
+        var output = new StringWriter();
+        System.Console.SetOut(output);
         var player = Tagged("Player").gameObject;
         var animator = player.AddComponent<Animator>();
         var obstacle = Make<OpticalScript>("obstacle").gameObject;
@@ -148,6 +153,7 @@ public class LevelTests : SceneTest
         Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
         Run(0.2f);
         Assert.Null(GameObject.FindGameObjectWithTag("Player"));
+        Assert.DoesNotContain("Exception", output.ToString());
     }
 
     [Fact]
@@ -218,6 +224,9 @@ public class LevelTests : SceneTest
         Assert.False(stay.isPlaying);
         stay = CheckZone<GPAudio1>("Player2", "music", true);
         Assert.True(stay.isPlaying);
+        Run(0.5f);
+        stay.gameObject.SendMessage("OnTriggerStay", GameObject.FindGameObjectWithTag("Player2").GetComponent<Collider>());
+        Assert.True(stay.time > 0.4f);
     }
 
     [Fact]

@@ -195,5 +195,13 @@ public class MenuTests : SceneTest
         float time = Time.time;
         Host.RunFrame();
         Assert.Equal(3f * time * 2f * Time.deltaTime, body.velocity.y, 4);
+
+        // After a reload the push starts afresh from the scene's load.
+        SceneManager.LoadScene("test");
+        Host.RunFrame();
+        body = Make<Rigidbody>("body");
+        body.gameObject.AddComponent<veldarix>();
+        Run(1f);
+        Assert.Equal(2.95f, body.velocity.y, 2);
     }
 }

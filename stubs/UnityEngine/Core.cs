@@ -189,6 +189,7 @@ namespace UnityEngine
             QuitRequested = false;
             SceneLoaded = null;
             Time.clock = 0;
+            Time.levelLoadedAt = 0;
             Time.timeScale = 1f;
             PlayerPrefs.values.Clear();
             Touch();
@@ -267,6 +268,7 @@ namespace UnityEngine
                 coroutines.Clear();
                 activeScene = sceneToLoad;
                 sceneToLoad = null;
+                Time.levelLoadedAt = Time.clock;
                 SceneLoaded?.Invoke(activeScene);
             }
         }

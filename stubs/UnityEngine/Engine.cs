@@ -67,8 +67,10 @@ namespace UnityEngine
     public static class Time
     {
         internal static double clock;
+        internal static double levelLoadedAt;
         public static float timeScale = 1f;
         public static float time => (float)clock;
+        public static float timeSinceLevelLoad => (float)(clock - levelLoadedAt);
         public static float deltaTime => timeScale / 60f;
     }
 
@@ -142,9 +144,19 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
+        float startedAt;
+
         public bool isPlaying { get; private set; }
 
-        public void Play() => isPlaying = true;
+        /// <summary>Seconds since Play last started the clip from its beginning.</summary>
+        public float time => isPlaying ? Time.time - startedAt : 0f;
+
+        public void Play()
+        {
+            isPlaying = true;
+            startedAt = Time.time;
+        }
+
         public void Stop() => isPlaying = false;
     }
 
