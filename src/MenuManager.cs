@@ -16,7 +16,7 @@ public class MenuManager : MonoBehaviour
     /// True while the audio is stopped because music is off; it keeps Stop and Play to one call per
     /// change instead of every frame.
     /// </summary>
-    bool isAudioPlay;
+    bool isAudioStopped;
     void Awake()
     {
 
@@ -31,17 +31,17 @@ public class MenuManager : MonoBehaviour
 
     void Update()
     {
-        if (Menu_Change.BOOLmusic == false && isAudioPlay == false)
+        if (Menu_Change.BOOLmusic == false && isAudioStopped == false)
         {
             audioSource.Stop();
            
-            isAudioPlay = true;
+            isAudioStopped = true;
         }
-        else if (Menu_Change.BOOLmusic == true && isAudioPlay == true)
+        else if (Menu_Change.BOOLmusic == true && isAudioStopped == true)
         {
             audioSource.Play();
 
-            isAudioPlay = false;
+            isAudioStopped = false;
         }
 
         // Called every frame, so whichever menu is CurrentMenu is held open even if something else
